@@ -75,12 +75,16 @@ using UnityEngine.UI;
 		}
 
 		public void ShowNativeAd(){
+				isShowAds = true;
+				if (isAdLoaded) canvasObject.gameObject.SetActive (true);
 				if (Application.platform == RuntimePlatform.Android && LanletraPlugin.pluginObject != null) {
 						LanletraPlugin.pluginObject.Call ("ShowNativeAd");
 				}
 		}
 
 		public void HideNativeAd(){
+				isShowAds = false;
+				if (isAdLoaded) canvasObject.gameObject.SetActive (false);
 				if (Application.platform == RuntimePlatform.Android && LanletraPlugin.pluginObject != null) {
 						LanletraPlugin.pluginObject.Call ("HideNativeAd");
 				}
@@ -118,8 +122,8 @@ using UnityEngine.UI;
 						logoImage.texture = (Texture)texture;
 				}
 		
-				// The canvas is shown only when isShowAds is set; the content is marked loaded
-				// either way.
+				// The canvas is shown only while ShowNativeAd is in force; once the content is
+				// loaded, ShowNativeAd and HideNativeAd show or hide it themselves.
 				canvasObject.gameObject.SetActive(isShowAds);
 				isAdLoaded = true;
 		}
