@@ -11,8 +11,7 @@ public class DemoScene : MonoBehaviour {
 
 
 		void Start () {
-
-
+				FirebaseAnalytics.Instance ().InitializeFirebaseAnalytics ();
 		}
 
 		void Update() {
@@ -21,8 +20,11 @@ public class DemoScene : MonoBehaviour {
 		}
 
 		public void logEventBtnClick(){
-
-
+				if (Application.platform == RuntimePlatform.Android) {
+						AndroidJavaObject bundle = new AndroidJavaObject ("android.os.Bundle");
+						bundle.Call ("putString", "event_name", "log_event_button");
+						FirebaseAnalytics.Instance ().logEventFA (bundle);
+				}
 		}
 
 		public void showBanner(){
