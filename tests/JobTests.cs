@@ -149,13 +149,7 @@ public class JobTests {
 	[Fact]
 	public void DemoButtonsReachThePluginAndAMissingVideoShowsAToastForTwoSeconds () {
 		DemoScene demo = StartDemo ();
-		demo.showBanner ();
-		demo.hideBanner ();
-		demo.showInterstetial ();
-		demo.showNative ();
-		demo.hideNative ();
-		demo.rewardedVideoButton ();
-		demo.logEventBtnClick ();
+		PressEveryButton (demo);
 		AndroidJavaObject bundle = (AndroidJavaObject)LanletraPlugin.pluginObject.calls [^1].args [0];
 		Assert.Equal ("android.os.Bundle", bundle.className);
 		Assert.Equal ("putString", bundle.calls [0].method);
@@ -242,13 +236,7 @@ public class JobTests {
 	public void OffAndroidNoAdOrAnalyticsCallReachesThePlugin () {
 		Application.platform = RuntimePlatform.WindowsEditor;
 		DemoScene demo = StartDemo ();
-		demo.showBanner ();
-		demo.hideBanner ();
-		demo.showInterstetial ();
-		demo.showNative ();
-		demo.hideNative ();
-		demo.rewardedVideoButton ();
-		demo.logEventBtnClick ();
+		PressEveryButton (demo);
 		NativeAds.Instance ().InitializeFirebaseNativeAds ("unit", "app", "0", "0", "bottom");
 		NativeAds.Instance ().createNativeAdInstallButton (1, 2);
 		Assert.Empty (Asked ());
@@ -284,6 +272,16 @@ public class JobTests {
 		demo.toastLabel = new GameObject ("Toast").AddComponent<Text> ();
 		Engine.Step (0);
 		return demo;
+	}
+
+	static void PressEveryButton (DemoScene demo) {
+		demo.showBanner ();
+		demo.hideBanner ();
+		demo.showInterstetial ();
+		demo.showNative ();
+		demo.hideNative ();
+		demo.rewardedVideoButton ();
+		demo.logEventBtnClick ();
 	}
 
 	// The native ad's canvas, with the children SetCanvasObject looks for, handed to ads.
