@@ -52,19 +52,19 @@ public class Level_Manager : MonoBehaviour
 				// outertarget and dashboardtarget, which Resetbutton, Innercamera and
 				// activevehicle use.
 				if (levelnumber == 1) {
-						(TrailBike [0].transform).gameObject.SetActive (true);
+						TrailBike [0].gameObject.SetActive (true);
 						bikecam.BikerMan = Trailbikeman [0];
 						bikecam.target = TrailBike [0];
 						BikeControlls ();
 
 				} else if (levelnumber == 2) {
-						(HeavyBike [1].transform).gameObject.SetActive (true);
+						HeavyBike [1].gameObject.SetActive (true);
 						bikecam.BikerMan = Heavybikeman [1];
 						bikecam.target = HeavyBike [1];
 						BikeControlls ();
 						
 				} else if (levelnumber == 3) {
-						(cars [0].transform).gameObject.SetActive (true);
+						cars [0].gameObject.SetActive (true);
 						VCC.target = cars [0];
 						outertarget = cars [0];
 						// Child 0 of the car is the camera target for the dashboard view.
@@ -72,44 +72,44 @@ public class Level_Manager : MonoBehaviour
 						Carcontrolls ();
 						
 				} else if (levelnumber == 4) {
-						(TrailBike [1].transform).gameObject.SetActive (true);
+						TrailBike [1].gameObject.SetActive (true);
 						bikecam.BikerMan = Trailbikeman [1];
 						bikecam.target = TrailBike [1];
 						BikeControlls ();
 						
 				} else if (levelnumber == 5) {
-						(HeavyBike [2].transform).gameObject.SetActive (true);
+						HeavyBike [2].gameObject.SetActive (true);
 						bikecam.BikerMan = Heavybikeman [2];
 						bikecam.target = HeavyBike [2];
 						BikeControlls ();
 						
 				} else if (levelnumber == 6) {
-						(HeavyBike [0].transform).gameObject.SetActive (true);
+						HeavyBike [0].gameObject.SetActive (true);
 						bikecam.BikerMan = Heavybikeman [0];
 						bikecam.target = HeavyBike [0];
 						BikeControlls ();
 						
 				} else if (levelnumber == 7) {
-						(TrailBike [2].transform).gameObject.SetActive (true);
+						TrailBike [2].gameObject.SetActive (true);
 						bikecam.BikerMan = Trailbikeman [2];
 						bikecam.target = TrailBike [2];
 						BikeControlls ();
 						
 				} else if (levelnumber == 8) {
-						(cars [1].transform).gameObject.SetActive (true);
+						cars [1].gameObject.SetActive (true);
 						VCC.target = cars [1];
 						outertarget = cars [1];
 						dashboardtarget = cars [1].GetChild (0);
 						Carcontrolls ();
 						
 				} else if (levelnumber == 9) {
-						(HeavyBike [1].transform).gameObject.SetActive (true);
+						HeavyBike [1].gameObject.SetActive (true);
 						bikecam.BikerMan = Heavybikeman [1];
 						bikecam.target = HeavyBike [1];
 						BikeControlls ();
 						
 				} else if (levelnumber == 10) {
-						(cars [0].transform).gameObject.SetActive (true);
+						cars [0].gameObject.SetActive (true);
 						VCC.target = cars [0];
 						outertarget = cars [0];
 						dashboardtarget = cars [0].GetChild (0);
@@ -132,8 +132,8 @@ public class Level_Manager : MonoBehaviour
 		{
 				// Lifts the vehicle one unit and turns it to 180 degrees on Y, keeping its x and
 				// z.
-				outertarget.transform.localPosition = new Vector3 (outertarget.localPosition.x, outertarget.localPosition.y + 1f, outertarget.localPosition.z);
-				outertarget.transform.localRotation = Quaternion.Euler (0, 180f, 0);
+				outertarget.localPosition = new Vector3 (outertarget.localPosition.x, outertarget.localPosition.y + 1f, outertarget.localPosition.z);
+				outertarget.localRotation = Quaternion.Euler (0, 180f, 0);
 		}
 
 
