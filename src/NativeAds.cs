@@ -99,7 +99,7 @@ using UnityEngine.UI;
 				storeText.text = LanletraPlugin.pluginObject.Call<String> ("getStoreText");
 				Debug.Log ("Start Value = "+LanletraPlugin.pluginObject.Call<float> ("getStarRating"));
 				// The rating is out of 5, so 4.5 gives a fill of 0.9.
-				starRatingFilledImageObject.fillAmount =(float)LanletraPlugin.pluginObject.Call<float> ("getStarRating") / 5;
+				starRatingFilledImageObject.fillAmount = LanletraPlugin.pluginObject.Call<float> ("getStarRating") / 5;
 
 				backgroundImageByteData = LanletraPlugin.pluginObject.Call<byte[]> ("getBackgroundImageByteData");
 				logoImageByteData = LanletraPlugin.pluginObject.Call<byte[]> ("getImageByteData");
@@ -111,7 +111,7 @@ using UnityEngine.UI;
 				// Null or empty image data leaves the previous image in place.
 				if(backgroundImageByteData != null && backgroundImageByteData.Length > 0){
 						texture.LoadImage(backgroundImageByteData);
-						backgroundImage.texture = (Texture)texture;
+						backgroundImage.texture = texture;
 						backgroundImage.SetNativeSize();
 				}
 				if(logoImageByteData != null && logoImageByteData.Length > 0){
@@ -119,7 +119,7 @@ using UnityEngine.UI;
 						// texture.
 						texture = new Texture2D(32, 32);
 						texture.LoadImage(logoImageByteData);
-						logoImage.texture = (Texture)texture;
+						logoImage.texture = texture;
 				}
 		
 				// The canvas is shown only while ShowNativeAd is in force; once the content is
