@@ -10,13 +10,13 @@ public class LevelSelection : MonoBehaviour
 		public Sprite[] pressimg;
 		public Image[] levelbutton;
 
-		AudioSource[] ad;
+		AudioSource[] audioSources;
 
 
 		// Use this for initialization
 		void Start ()
 		{
-				ad = FindObjectsOfType (typeof(AudioSource)) as AudioSource[];
+				audioSources = FindObjectsOfType (typeof(AudioSource)) as AudioSource[];
 				// A stored "sound" of 1 means muted; only sources that exist at Start are muted.
 				if (PlayerPrefs.GetInt ("sound") == 1) {
 
@@ -31,7 +31,7 @@ public class LevelSelection : MonoBehaviour
 
 		public void soundoff1 ()
 		{
-				foreach (AudioSource audios in ad) {
+				foreach (AudioSource audios in audioSources) {
 
 						audios.mute = true;
 

@@ -8,14 +8,14 @@ public class Objective_Manager : MonoBehaviour
 		public AudioClip buttonsound;
 		public Image loadingimage;
 
-		AudioSource[] ad;
+		AudioSource[] audioSources;
 
 		// Use this for initialization
 		void Start ()
 		{
 				// An interstitial is requested every time this scene starts.
 				LanletraPlugin.Instance.ShowAdMobInterstitial ();
-				ad = FindObjectsOfType (typeof(AudioSource)) as AudioSource[];
+				audioSources = FindObjectsOfType (typeof(AudioSource)) as AudioSource[];
 				// A stored "sound" of 1 means muted; only sources that exist now are collected, so
 				// any created later still play.
 				if (PlayerPrefs.GetInt ("sound") == 1) {
@@ -70,7 +70,7 @@ public class Objective_Manager : MonoBehaviour
 
 		public void soundoff1 ()
 		{
-				foreach (AudioSource audios in ad) {
+				foreach (AudioSource audios in audioSources) {
 						
 						audios.mute = true;
 						
