@@ -35,8 +35,8 @@ public class Level_Manager : MonoBehaviour
 				IsInnercamera = false;
 				counterimage.SetActive (true);
 				iscounter = true;
-				// The countdown runs alongside the level setup below; see mycoroutine.
-				StartCoroutine (mycoroutine (3));
+				// The countdown runs alongside the level setup below; see countdown.
+				StartCoroutine (countdown (3));
 				levelnumber = PlayerPrefs.GetInt ("Level");
 
 				// Level is 1-based, so coin, arrow and parking each need one entry per level, ten
@@ -148,23 +148,23 @@ public class Level_Manager : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Shows a, a-1, ... 0 for 0.3 s each, then "GO" for 0.3 s; from 3 that is five steps, 1.5
-		/// s in all. Each step starts a new coroutine, and StopAllCoroutines ends the chain.
+		/// Shows count, count-1, ... 0 for 0.3 s each, then "GO" for 0.3 s; from 3 that is five
+		/// steps, 1.5 s in all. Each step starts a new coroutine, and StopAllCoroutines ends the chain.
 		/// </summary>
-		IEnumerator mycoroutine (int a)
+		IEnumerator countdown (int count)
 		{
 
 
 
-				if (iscounter && a >= 0) {
+				if (iscounter && count >= 0) {
 
 
-						counter.text = a.ToString ();
+						counter.text = count.ToString ();
 						
-						a--;
+						count--;
 
 						yield return new  WaitForSeconds (0.3f);
-						StartCoroutine (mycoroutine (a));
+						StartCoroutine (countdown (count));
 				} else {
 
 						counter.text = "GO";
