@@ -4,12 +4,13 @@ public class FirebaseAnalytics : MonoBehaviour {
 	static FirebaseAnalytics _instance;
 
 	/// <summary>
-	/// Creates one shared instance on the first call and returns it afterwards.
+	/// Creates one shared instance, on its own GameObject, on the first call and returns it
+	/// afterwards.
 	/// </summary>
 	public static FirebaseAnalytics Instance(){
 
 		if (_instance == null){
-			_instance = new FirebaseAnalytics ();
+			_instance = new GameObject ("FirebaseAnalytics").AddComponent<FirebaseAnalytics> ();
 
 		}
 		return _instance;

@@ -217,6 +217,7 @@ public class JobTests {
 		AndroidJavaObject bundle = new AndroidJavaObject ("android.os.Bundle");
 		FirebaseAnalytics.Instance ().InitializeFirebaseAnalytics ();
 		FirebaseAnalytics.Instance ().logEventFA (bundle);
+		Assert.Same (FirebaseAnalytics.Instance (), FirebaseAnalytics.Instance ());
 		List<(string method, object[] args)> calls = LanletraPlugin.pluginObject.calls;
 		Assert.Equal ("com.unity3d.player.UnityPlayer.currentActivity", ((AndroidJavaObject)calls [0].args [0]).className);
 		Assert.Same (bundle, calls [1].args [0]);
