@@ -24,6 +24,11 @@ using Soomla.Store;
 
 		}
 
+		// Leaves the static event with its scene, so handlers do not pile up when the scene loads again.
+		void OnDestroy () {
+			StoreEvents.OnItemPurchased -= onItemPurchased;
+		}
+
 		public void Buy(){
 
 			SoomlaStore.BuyMarketItem("remove_ads","payload");

@@ -135,15 +135,16 @@ public class JobTests {
 
 	[Fact]
 	public void StoreIsInitializedOncePerRunAndAPaidRemoveAdsHidesTheNativeAd () {
-		EventsHandler handler = StartStore ();
-		new GameObject ("Store again").AddComponent<EventsHandler> ();
+		StartStore ();
+		SceneManager.LoadScene (0);
+		EventsHandler handler = new GameObject ("Store again").AddComponent<EventsHandler> ();
 		Engine.Step (0);
 		Assert.Single (SoomlaStore.calls, "Initialize");
 		SoomlaStore.paid.Add ("remove_ads");
 		handler.Buy1 ();
-		Assert.Contains ("HideNativeAd", Asked ());
+		Assert.Equal (new[] { "HideNativeAd" }, Asked ());
 		handler.Buy ();
-		Assert.Contains ("HideNativeAd", Asked ());
+		Assert.Equal (new[] { "HideNativeAd" }, Asked ());
 	}
 
 	[Fact]
