@@ -21,6 +21,10 @@ using UnityEngine.UI;
 		public Image starRatingFilledImageObject;
 		private bool isShowAds;
 		private bool isAdLoaded;
+		// One texture each for the background and the logo, made on the first load and loaded again
+		// on each refresh, so refreshes make no new textures.
+		private Texture2D backgroundTexture;
+		private Texture2D logoTexture;
 
 		private static NativeAds _instance ;
 
@@ -106,7 +110,8 @@ using UnityEngine.UI;
 				
 				// 32x32 is only a starting size; LoadImage resizes the texture to the decoded
 				// image.
-				Texture2D texture = new Texture2D(32, 32);
+				if(backgroundTexture == null) backgroundTexture = new Texture2D(32, 32);
+				Texture2D texture = backgroundTexture;
 
 				// Null or empty image data leaves the previous image in place.
 				if(backgroundImageByteData != null && backgroundImageByteData.Length > 0){
@@ -115,9 +120,10 @@ using UnityEngine.UI;
 						backgroundImage.SetNativeSize();
 				}
 				if(logoImageByteData != null && logoImageByteData.Length > 0){
-						// A fresh texture, so loading the logo does not overwrite the background's
+						// A texture of its own, so loading the logo does not overwrite the background's
 						// texture.
-						texture = new Texture2D(32, 32);
+						if(logoTexture == null) logoTexture = new Texture2D(32, 32);
+						texture = logoTexture;
 						texture.LoadImage(logoImageByteData);
 						logoImage.texture = texture;
 				}

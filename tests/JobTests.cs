@@ -185,6 +185,10 @@ public class JobTests {
 		Assert.Equal (0.9f, ads.starRatingFilledImageObject.fillAmount, 4);
 		Assert.Equal (new Vector2 (3, 2), ads.backgroundImage.sizeDelta);
 		Assert.Equal (2, ads.logoImage.texture.width);
+		Texture background = ads.backgroundImage.texture, logo = ads.logoImage.texture;
+		ads.onPopulateAppInstallAdLoaded ();
+		Assert.Same (background, ads.backgroundImage.texture);
+		Assert.Same (logo, ads.logoImage.texture);
 		ads.HideNativeAd ();
 		Assert.False (canvas.activeSelf);
 	}
