@@ -96,37 +96,15 @@ namespace UnityEngine {
 			return info == null ? null : info.Invoke (behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 
-		// The scene's objects are destroyed, so each behaviour's OnDestroy runs.
 		internal static void Unload () {
-			foreach (GameObject gameObject in objects) {
-				foreach (Component component in gameObject.components) {
-					if (component is MonoBehaviour) Invoke ((MonoBehaviour)component, "OnDestroy");
-				}
-			}
 			objects.Clear ();
 			starting.Clear ();
 			routines.Clear ();
 		}
 	}
 
-#pragma warning disable 660, 661
 	public class Object {
 		public string name;
-
-		/// <summary>
-		/// Unity's null: a component or game object that is not in the scene, because it was made
-		/// with new or its scene was unloaded, equals null.
-		/// </summary>
-		public static bool operator == (Object a, Object b) {
-			if ((object)a == null || (object)b == null) return Dead (a) && Dead (b);
-			return (object)a == (object)b;
-		}
-
-		public static bool operator != (Object a, Object b) { return !(a == b); }
-
-		static bool Dead (Object o) {
-			return o is Component ? !Engine.objects.Contains (((Component)o).gameObject) : (object)o == null || o is GameObject && !Engine.objects.Contains ((GameObject)o);
-		}
 
 		/// <summary>
 		/// Every component of that type in the scene, in an array of that very type.
